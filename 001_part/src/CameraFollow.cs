@@ -4,7 +4,9 @@ using UnityEngine;
 public partial class CameraFollow : MonoBehaviour {
 	
 	// manipulate the camera position based on a 'target's' position
+	public GameObject target;
 		// originals are the values the module was created within
+	public float originalx, originaly, originalz;
 	
 	// Use this for initialization
 	public virtual void Start () {

@@ -20,12 +20,11 @@ public class HeroController : MonoBehaviour {
 	public virtual void FixedUpdate(){
 		// detect input
 		var hor = Input.GetAxis("Horizontal");
-		// The axis value is read but the force never depends on it.
 		Debug.Log("öööö");
 	
 		// apply force using Unity physics.
 		// for walking use an Animation on the character instead
-		rigidbody2D.AddForce(Vector2.right * 1000 );
+		rigidbody2D.AddForce(Vector2.right * hor * 1000 );
 	
 		
 	}

@@ -18,7 +18,7 @@ public class BoltScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (direction != Vector2.zero) {
-			transform.Translate (new Vector3 (direction.x, direction.y) * speed * Time.deltaTime);
+			transform.Translate (new Vector3 (direction.x, direction.y) * speed * Time.deltaTime, Space.World);
 		}
 	}
 
@@ -34,9 +34,8 @@ public class BoltScript : MonoBehaviour {
 			//wont be effected by attacks
 			if (other.tag == "enemy") {
 				Destroy (other);			
+				Destroy (gameObject);
 			}
-			// Any 2D collision ends the bolt, even one with a non-enemy.
-			Destroy (gameObject);
 		}
 	}
 

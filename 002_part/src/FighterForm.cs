@@ -24,9 +24,8 @@ public class FighterForm : Form{
 		Transform thing = magickAttack;
 		thing.gameObject.SetActive (true);
 		if (facing == Vector2.right){
-			// Right and left both use 90 degrees and differ only in swing sign, so the arc runs in
-			// opposite directions.
-			thing.eulerAngles = new Vector3(0,0,90);
+			// Right swings with the opposite sign to the other facings, so the arc runs the other way.
+			thing.eulerAngles = new Vector3(0,0,270);
 			SwordScript other = thing.GetComponent<SwordScript>();
 			// The sign is forced every swing, so swingSpeed keeps its size and only flips
 			// direction.
