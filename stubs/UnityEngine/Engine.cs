@@ -180,10 +180,10 @@ namespace UnityEngine {
 
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
-		public float mass = 1;
 
+		//mass 1
 		public void AddForce (Vector2 force) {
-			velocity += force * (Time.deltaTime / mass);
+			velocity += force * Time.deltaTime;
 		}
 	}
 
