@@ -113,7 +113,10 @@ public class GameTests {
 			Assert.Equal (hero.position.x, sword.position.x);
 			Frames (1, "Vertical=-1");
 		}
-		Assert.Equal (2, GameObject.FindGameObjectsWithTag ("enemy").Length);
+		//the enemy in line with the swing is cut, the far one stays
+		var enemies = GameObject.FindGameObjectsWithTag ("enemy");
+		Assert.DoesNotContain (enemies, e => e.transform.position.x > 0);
+		Assert.Contains (enemies, e => e.transform.position.x < -5);
 		Frames (6);
 		Assert.False (sword.gameObject.activeSelf);
 	}
@@ -143,7 +146,10 @@ public class GameTests {
 		var near = Live ("EnemyNear").Single ().transform;
 		var far = Live ("EnemyFar").Single ();
 		var start = far.transform.position;
-		Func<int> bolts = () => Live ("EnemyBolt(Clone)").Count (b => Math.Abs (b.transform.position.x - near.position.x) < 0.01f);
+		//the player to the bot's right, a little above: its shots fly right at the player
+		near.position = new Vector3 (-2, -0.3f);
+		Object.Destroy (Live ("EnemyInLine").Single ());
+		Func<int> bolts = () => Live ("EnemyBolt(Clone)").Count (b => Math.Abs (b.transform.position.y - near.position.y) < 0.01f && b.transform.position.x > near.position.x);
 		Frames (30);
 		Assert.Equal (1, bolts ());
 		Frames (20);

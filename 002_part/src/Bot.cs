@@ -105,8 +105,8 @@ public class Bot : MonoBehaviour {
 		if (CheckForAgro ()) {
 
 			//moves facing based on where the magick should go
-			if(target.x<=target.y){
-				if(target.x<=0){
+			if(Mathf.Abs(target.x)<=Mathf.Abs(target.y)){
+				if(target.y<=0){
 					rigidbody2D.velocity = new Vector2(0,1);
 					form.facing = rigidbody2D.velocity;
 
@@ -115,7 +115,7 @@ public class Bot : MonoBehaviour {
 					form.facing = rigidbody2D.velocity;
 				}
 			}else{
-				if(target.y<=0){
+				if(target.x>0){
 					rigidbody2D.velocity = new Vector2(-1,0);
 					form.facing = rigidbody2D.velocity;
 				}else
@@ -157,6 +157,7 @@ public class Bot : MonoBehaviour {
 		if (currentStep > MaxSteps)
 			myState = state.patrol;
 		//change to combat mode
+		FindEnemy();
 		if(CheckForAgro()){
 			myState = state.fight;
 		}

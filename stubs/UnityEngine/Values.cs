@@ -77,6 +77,10 @@ namespace UnityEngine {
 		public static float value { get { return (float)random.NextDouble (); } }
 	}
 
+	public static class Mathf {
+		public static float Abs (float f) { return Math.Abs (f); }
+	}
+
 	public static class Screen {
 		public static int width = 800;
 	}
