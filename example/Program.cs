@@ -33,7 +33,7 @@ public static class Program {
 			spawner.timeStep = 3;
 			new GameObject ("HpBar").AddComponent<Hp> ();
 		};
-		Application.levels["Part001"] = () => {
+		Application.levels["ForceHero"] = () => {
 			var hero = new GameObject ("Hero");
 			hero.AddComponent<Rigidbody2D> ();
 			hero.AddComponent<HeroController> ().springclip = hero.AddComponent<AudioSource> ();

@@ -193,7 +193,7 @@ public class GameTests {
 
 	[Fact]
 	public void CameraFollowsItsTarget () {
-		Application.LoadLevel ("Part001");
+		Application.LoadLevel ("ForceHero");
 		var hero = Live ("Hero").Single ().transform;
 		var camera = Live ("Camera").Single ().transform;
 		Frames (1);
@@ -206,8 +206,8 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void Part001HeroIsPushedByHorizontalInput () {
-		Application.LoadLevel ("Part001");
+	public void ForceHeroIsPushedByHorizontalInput () {
+		Application.LoadLevel ("ForceHero");
 		var body = Live ("Hero").Single ().GetComponent<Rigidbody2D> ();
 		Frames (1);
 		Assert.Equal (0, body.velocity.x);
