@@ -21,12 +21,12 @@ public class FighterForm : Form{
 	public override void Fire(){
 		//sword already exists but is turned off/on
 		//set position to direction it is facing
-		Transform thing = magickAttack;
-		thing.gameObject.SetActive (true);
+		Transform sword = magickAttack;
+		sword.gameObject.SetActive (true);
 		if (facing == Vector2.right){
 			// Right swings with the opposite sign to the other facings, so the arc runs the other way.
-			thing.eulerAngles = new Vector3(0,0,270);
-			SwordScript other = thing.GetComponent<SwordScript>();
+			sword.eulerAngles = new Vector3(0,0,270);
+			SwordScript other = sword.GetComponent<SwordScript>();
 			// The sign is forced every swing, so swingSpeed keeps its size and only flips
 			// direction.
 			if(other.swingSpeed > 0){
@@ -34,24 +34,24 @@ public class FighterForm : Form{
 			}
 		}
 		if (facing == Vector2.right*-1){
-			thing.eulerAngles = new Vector3(0,0,90);
-			SwordScript other = thing.GetComponent<SwordScript>();
+			sword.eulerAngles = new Vector3(0,0,90);
+			SwordScript other = sword.GetComponent<SwordScript>();
 			if(other.swingSpeed < 0){
 				other.swingSpeed *=-1;
 			}
 		}
 		
 		if (facing == Vector2.up){
-			thing.eulerAngles = new Vector3(0,0,0);
-			SwordScript other = thing.GetComponent<SwordScript>();
+			sword.eulerAngles = new Vector3(0,0,0);
+			SwordScript other = sword.GetComponent<SwordScript>();
 			if(other.swingSpeed < 0){
 				other.swingSpeed *=-1;
 			}
 		}
 		
 		if (facing == Vector2.up*-1){
-			thing.eulerAngles = new Vector3(0,0,180);
-			SwordScript other = thing.GetComponent<SwordScript>();
+			sword.eulerAngles = new Vector3(0,0,180);
+			SwordScript other = sword.GetComponent<SwordScript>();
 			if(other.swingSpeed < 0){
 				other.swingSpeed *=-1;
 			}

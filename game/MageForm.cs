@@ -6,8 +6,8 @@ public class MageForm : Form {
 	//change form to fighter
 	public override void Henge(){
 		// The new object takes the mage's place; its sword must be told whom to follow.
-		GameObject fooll = (GameObject) Instantiate (alterEgo, transform.position, Quaternion.identity);
-		FighterForm other = fooll.GetComponent<FighterForm> ();
+		GameObject fighter = (GameObject) Instantiate (alterEgo, transform.position, Quaternion.identity);
+		FighterForm other = fighter.GetComponent<FighterForm> ();
 
 		if (other == null) {
 			Debug.Log("ff null");		
@@ -18,7 +18,7 @@ public class MageForm : Form {
 		Transform swordTransform = other.magickAttack;
 		SwordScript sword = swordTransform.GetComponent<SwordScript> ();
 		if (sword != null) {
-			sword.wielder = fooll.transform;
+			sword.wielder = fighter.transform;
 		} else {
 			Debug.Log ("Null wielder tai jotain");		
 		}
