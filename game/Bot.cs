@@ -36,7 +36,7 @@ public class Bot : MonoBehaviour {
 		myState = state.patrol;
 		currentStep = 0;
 		// Requires a Form on the same object; Henge later destroys that object.
-		form = (Form)GetComponent<Form>();
+		form = GetComponent<Form>();
 	}
 	//call change 
 	public void ChangeForm(){

@@ -20,7 +20,7 @@ public class HeroControllerC : MonoBehaviour {
 	//update all the oneoff command
 	void Update () {
 		//get the current form
-		Form form = (Form)gameObject.GetComponent<Form>();
+		Form form = gameObject.GetComponent<Form>();
 		//if user presses fire and is not on cooldown time
 		if (Input.GetButtonDown ("Fire1") && Time.time > form.spellTime + form.spellCool) {
 			form.Fire ();
@@ -33,7 +33,7 @@ public class HeroControllerC : MonoBehaviour {
 			GameObject[] others = GameObject.FindGameObjectsWithTag("enemy");
 			// Every enemy with a Bot switches form together with the hero.
 			foreach(GameObject o in others){
-				Bot other = (Bot)o.GetComponent<Bot>();
+				Bot other = o.GetComponent<Bot>();
 				if(other != null){
 					other.ChangeForm();
 				}

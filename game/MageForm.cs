@@ -15,8 +15,7 @@ public class MageForm : Form {
 
 		// When other is null the log above is followed by an exception here, as it is still
 		// dereferenced.
-		Transform swordTransform = other.magickAttack;
-		SwordScript sword = swordTransform.GetComponent<SwordScript> ();
+		SwordScript sword = other.magickAttack.GetComponent<SwordScript> ();
 		if (sword != null) {
 			sword.wielder = fighter.transform;
 		} else {
