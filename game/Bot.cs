@@ -25,9 +25,9 @@ public class Bot : MonoBehaviour {
 	//maximum number of steps
 	private int MaxSteps = 60;
 	//current target of player
-	private Vector2 target = new Vector2 (0,0);
+	private Vector2 target = Vector2.zero;
 	//current direction it is heading
-	private Vector2 going = new Vector2 (0,0);
+	private Vector2 going = Vector2.zero;
 	//its current form
 	private Form form;
 
