@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class CameraFollow : MonoBehaviour {
+public class CameraFollow : MonoBehaviour {
 	
 	// manipulate the camera position based on a 'target's' position
 	public GameObject target;
